@@ -451,6 +451,25 @@ namespace ui
 			}
 		}
 
+		private void EnvConfigMenuItem_Click(object sender, EventArgs e)
+		{
+			if (this.Config == null)
+			{
+				this.Config = new EnvConfigForm();
+				System.Windows.Forms.DialogResult result = this.Config.ShowDialog(this);
+				this.Config.Dispose();
+				this.Config = null;
+				if (result == System.Windows.Forms.DialogResult.OK)
+				{
+					this.EnableQuickMenu(!UI.Config.HideQuickSave() && UI.Config.QuickSave());
+				}
+			}
+		}
+
+		private void SaveFileManagerMenuItem_Click(object sender, EventArgs e)
+		{
+		}
+
 		private void FullScreen()
 
 		{
@@ -489,6 +508,64 @@ namespace ui
 			this.MainStatus.Show();
 			this.ShowMouseCursor();
 			base.Refresh();
+		}
+
+		private void FullScreenMenuItem_Click(object sender, EventArgs e)
+		{
+			if (!this.IsFullScreen())
+			{
+				this.CheckFullScreenMenu();
+				this.FullScreen();
+			}
+		}
+
+		private void WindowVGAMenuItem_Click(object sender, EventArgs e)
+		{
+			this.ChangeWindow(new System.Windows.Forms.MethodInvoker(this.CheckWindowVGAMenu), 1f);
+		}
+
+		private void WindowSVGAMenuItem_Click(object sender, EventArgs e)
+		{
+			this.ChangeWindow(new System.Windows.Forms.MethodInvoker(this.CheckWindowSVGAMenu), 1.25f);
+		}
+
+		private void WindowXGAMenuItem_Click(object sender, EventArgs e)
+		{
+			this.ChangeWindow(new System.Windows.Forms.MethodInvoker(this.CheckWindowXGAMenu), 1.6f);
+		}
+
+		/// <summary>
+		/// Checks the window size's menu item, leaves full screen when the form was in it, and
+		/// sizes the window to the game size times the ratio.
+		/// </summary>
+		private void ChangeWindow(System.Windows.Forms.MethodInvoker checkMenu, float ratio)
+		{
+			bool fullScreen = this.IsFullScreen();
+			checkMenu();
+			this.Game.Ratio = ratio;
+			if (fullScreen)
+			{
+				this.Window();
+			}
+			this.SetGameViewSize(this.Game.Width, this.Game.Height);
+		}
+
+		private void Move(object sender, EventArgs e)
+		{
+			// The window's place is kept so that Window() can come back to it from full screen.
+			if (!this.IsFullScreen())
+			{
+				this._Window.Location = base.Location;
+			}
+		}
+
+		private void ClientSizeChanged(object sender, EventArgs e)
+		{
+			if (this.MouseCursor.Capture)
+			{
+				this.MouseMenuItem_Click(this, null);
+				this.MouseMenuItem_Click(this, null);
+			}
 		}
 
 		private void Size(int Width, int Height)
@@ -532,6 +609,23 @@ namespace ui
 			if (!this.MouseCursor.Timer.Enabled)
 			{
 				this.MouseCursor.Timer.Enabled = true;
+			}
+		}
+
+		/// <summary>
+		/// Takes or frees the mouse capture. While it is taken the cursor stays in the client area.
+		/// </summary>
+		private void MouseMenuItem_Click(object sender, EventArgs e)
+		{
+			this.MouseCursor.Capture = !this.MouseCursor.Capture;
+			this.MouseMenuItem.Checked = this.MouseCursor.Capture;
+			if (this.MouseCursor.Capture)
+			{
+				Cursor.Clip = base.RectangleToScreen(base.ClientRectangle);
+			}
+			else
+			{
+				Cursor.Clip = Rectangle.Empty;
 			}
 		}
 
@@ -807,6 +901,26 @@ namespace ui
 			this.FrameHighMenuItem.Checked = true;
 		}
 
+		private void FrameAutoMenuItem_Click(object sender, EventArgs e)
+		{
+			this.CheckFrameAutoMenu();
+		}
+
+		private void FrameLowMenuItem_Click(object sender, EventArgs e)
+		{
+			this.CheckFrameLowMenu();
+		}
+
+		private void FrameMiddleMenuItem_Click(object sender, EventArgs e)
+		{
+			this.CheckFrameMiddleMenu();
+		}
+
+		private void FrameHighMenuItem_Click(object sender, EventArgs e)
+		{
+			this.CheckFrameHighMenu();
+		}
+
 		public void HideQuickMenu()
 		{
 			ToolStripMenuItem quickSaveMenuItem = this.QuickSaveMenuItem;
@@ -890,6 +1004,28 @@ namespace ui
 			this.EnableQuickMenu(flag != 0);
 		}
 
+		/// <summary>
+		/// The slot is the item's place in its drop-down plus 1. A saved slot shows the time of the
+		/// save on both menus' items, and its load item is enabled.
+		/// </summary>
+		private void QuickSaveMenuItem_Click(object sender, EventArgs e)
+		{
+			int index = this.QuickSaveMenuItem.DropDownItems.IndexOf((ToolStripItem)sender);
+			if (Module1.EGGLIB_QuickSave(index + 1))
+			{
+				string stamp = DateTime.Now.ToString("[yyyy/MM/dd HH:mm:ss]", System.Globalization.CultureInfo.InvariantCulture);
+				((ToolStripMenuItem)this.QuickSaveMenuItem.DropDownItems[index]).ShortcutKeyDisplayString = stamp;
+				ToolStripMenuItem loadMenuItem = (ToolStripMenuItem)this.QuickLoadMenuItem.DropDownItems[index];
+				loadMenuItem.ShortcutKeyDisplayString = stamp;
+				loadMenuItem.Enabled = true;
+			}
+		}
+
+		private void QuickLoadMenuItem_Click(object sender, EventArgs e)
+		{
+			Module1.EGGLIB_QuickLoad(this.QuickLoadMenuItem.DropDownItems.IndexOf((ToolStripItem)sender) + 1);
+		}
+
 		public void EnableMouseMenu([MarshalAs(UnmanagedType.U1)] bool enable)
 		{
 			ToolStripMenuItem mouseMenuItem = this.MouseMenuItem;
@@ -910,6 +1046,11 @@ namespace ui
 
 		{
 			base.Close();
+		}
+
+		private void RestartMenuItem_Click(object sender, EventArgs e)
+		{
+			Module1.EGGLIB_Reset();
 		}
 
 		unsafe public void SetDriveLabel(int drive, sbyte* label)
@@ -963,6 +1104,30 @@ namespace ui
 					this.Tool.Drive1Select = -1;
 					this.Drive1List.SelectedIndex = -1;
 				}
+			}
+		}
+
+		/// <summary>
+		/// A title chosen in a list goes to the core. SelectDrive stores the index before it
+		/// selects, so a selection that the core made is not sent back to it.
+		/// </summary>
+		private void Drive1List_Select(object sender, EventArgs e)
+		{
+			int index = this.Drive1List.SelectedIndex;
+			if (index != this.Tool.Drive1Select)
+			{
+				this.Tool.Drive1Select = index;
+				Module1.EGGLIB_InsertDisk(0, index);
+			}
+		}
+
+		private void Drive2List_Select(object sender, EventArgs e)
+		{
+			int index = this.Drive2List.SelectedIndex;
+			if (index != this.Tool.Drive2Select)
+			{
+				this.Tool.Drive2Select = index;
+				Module1.EGGLIB_InsertDisk(1, index);
 			}
 		}
 
@@ -1185,6 +1350,25 @@ namespace ui
 			this.SetStatusImage(type, status);
 		}
 
+		/// <summary>
+		/// A click asks the core for the other state; the lamp changes when the core reports it
+		/// through SetStatus.
+		/// </summary>
+		private void PauseMenuItem_Click(object sender, EventArgs e)
+		{
+			Module1.EGGLIB_Pause(!this.Status.Pause);
+		}
+
+		private void CapsStatus_Click(object sender, EventArgs e)
+		{
+			Module1.EGGLIB_Caps(!this.Status.Caps);
+		}
+
+		private void KanaStatus_Click(object sender, EventArgs e)
+		{
+			Module1.EGGLIB_Kana(!this.Status.Kana);
+		}
+
 		private void PauseLabel_Click(object sender, EventArgs e)
 		{
 			this.PauseMenuItem_Click(sender, e);
@@ -1213,6 +1397,35 @@ namespace ui
 			// Posts message 18 to the form's own handle after closing, and clears UI.Main so that
 			// other code no longer reaches this form.
 			Module1.PostMessageA((HWND__*)intPtr.ToPointer(), 18u, 0u, 0);
+		}
+
+		private void MainForm_Closing(object sender, CancelEventArgs e)
+		{
+			this.ShowMouseCursor();
+		}
+
+		private void MainForm_Activated(object sender, EventArgs e)
+		{
+			this._Window.Active = true;
+		}
+
+		/// <summary>
+		/// The cursor is freed and shown, so that no clip outlives the window's focus.
+		/// </summary>
+		private void MainForm_Deactivate(object sender, EventArgs e)
+		{
+			this._Window.Active = false;
+			this.ShowMouseCursor();
+		}
+
+		private void MainMenu_Active(object sender, EventArgs e)
+		{
+			this._Window.Menu = true;
+		}
+
+		private void MainMenu_Deactive(object sender, EventArgs e)
+		{
+			this._Window.Menu = false;
 		}
 
 		private void MainForm_Load(object sender, EventArgs e)
