@@ -1199,8 +1199,14 @@ namespace ui
 			{
 				this.Drive2Label, this.Drive2Status, this.Drive2List, this.DriveSeparator, this.Drive1Label, this.Drive1Status, this.Drive1List
 			};
-			// AddRange moves items that are already on the strip, so this reorders the bar so that
-			// drive 2 comes first. Calling it again keeps that same order and does not swap back.
+			// The bar is emptied and filled again in the new order, so that the drive that came
+			// second comes first: drive 2 from the designer's order, and drive 1 again on the next
+			// call.
+			if (driveTool.Items.IndexOf(this.Drive2Label) < driveTool.Items.IndexOf(this.Drive1Label))
+			{
+				array = new ToolStripItem[] { this.Drive1Label, this.Drive1Status, this.Drive1List, this.DriveSeparator, this.Drive2Label, this.Drive2Status, this.Drive2List };
+			}
+			driveTool.Items.Clear();
 			driveTool.Items.AddRange(array);
 		}
 
