@@ -500,7 +500,7 @@ namespace ui
 
 		{
 			base.TopMost = false;
-			base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.Sizable;
+			base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			base.Location = this._Window.Location;
 			base.Size = this._Window.Size;
 			this.MainMenu.Show();

@@ -23,6 +23,7 @@ namespace ui.tests
 				Assert.Equal(new Rectangle(Point.Empty, SystemInformation.PrimaryMonitorSize), form.Bounds);
 				Window.Item<ToolStripMenuItem>(form, "WindowVGAMenuItem").PerformClick();
 				Assert.False(form.IsFullScreen());
+				Assert.Equal(FormBorderStyle.FixedDialog, form.FormBorderStyle);
 				Assert.Equal(EGGLIB_UI_MENU_WINDOW_TYPE.EGGLIB_UI_MENU_WINDOW_TYPE_VGA, form.WindowType());
 				Assert.Equal(new Size(640, 400 + Window.Bars(form)), form.ClientSize);
 				Assert.Equal(new Point(100, 50), form.Location);
