@@ -406,12 +406,12 @@ namespace ui
 			this.MainMenu.MenuDeactivate += new System.EventHandler(this.MainMenu_Deactive);
 			this.InitMouseMenu();
 			this.InitQuickMenu();
-			this.DriveTool.KeyDown += new System.Windows.Forms.KeyEventHandler(this._KeyDown);
-			this.DriveTool.KeyUp += new System.Windows.Forms.KeyEventHandler(this._KeyUp);
-			this.Drive1List.KeyDown += new System.Windows.Forms.KeyEventHandler(this._KeyDown);
-			this.Drive1List.KeyUp += new System.Windows.Forms.KeyEventHandler(this._KeyUp);
-			this.Drive2List.KeyDown += new System.Windows.Forms.KeyEventHandler(this._KeyDown);
-			this.Drive2List.KeyUp += new System.Windows.Forms.KeyEventHandler(this._KeyUp);
+			this.DriveTool.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DriveTool_KeyDown);
+			this.DriveTool.KeyUp += new System.Windows.Forms.KeyEventHandler(this.DriveTool_KeyUp);
+			this.Drive1List.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DriveTool_KeyDown);
+			this.Drive1List.KeyUp += new System.Windows.Forms.KeyEventHandler(this.DriveTool_KeyUp);
+			this.Drive2List.KeyDown += new System.Windows.Forms.KeyEventHandler(this.DriveTool_KeyDown);
+			this.Drive2List.KeyUp += new System.Windows.Forms.KeyEventHandler(this.DriveTool_KeyUp);
 			this.Drive1List.SelectedIndexChanged += new System.EventHandler(this.Drive1List_Select);
 			this.Drive2List.SelectedIndexChanged += new System.EventHandler(this.Drive2List_Select);
 			this.Drive1List.Enabled = false;
@@ -423,11 +423,11 @@ namespace ui
 			this.SetStatusImage(EGGLIB_UI_STATUS_TYPE.EGGLIB_UI_STATUS_TYPE_PAUSE, EGGLIB_UI_STATUS.EGGLIB_UI_STATUS_INACTIVE);
 			this.SetStatusImage(EGGLIB_UI_STATUS_TYPE.EGGLIB_UI_STATUS_TYPE_CAPS, EGGLIB_UI_STATUS.EGGLIB_UI_STATUS_INACTIVE);
 			this.SetStatusImage(EGGLIB_UI_STATUS_TYPE.EGGLIB_UI_STATUS_TYPE_KANA, EGGLIB_UI_STATUS.EGGLIB_UI_STATUS_INACTIVE);
-			base.KeyDown += new System.Windows.Forms.KeyEventHandler(this.KeyDown);
-			base.Move += new System.EventHandler(this.Move);
-			base.ClientSizeChanged += new System.EventHandler(this.ClientSizeChanged);
-			base.MouseMove += new System.Windows.Forms.MouseEventHandler(this.MouseMove);
-			this.Click += new System.EventHandler(this.MouseClick);
+			base.KeyDown += new System.Windows.Forms.KeyEventHandler(this.MainForm_KeyDown);
+			base.Move += new System.EventHandler(this.MainForm_Move);
+			base.ClientSizeChanged += new System.EventHandler(this.MainForm_ClientSizeChanged);
+			base.MouseMove += new System.Windows.Forms.MouseEventHandler(this.MainForm_MouseMove);
+			this.Click += new System.EventHandler(this.MainForm_Click);
 			this.MouseCursor.Timer = new Timer();
 			this.MouseCursor.Timer.Tick += new System.EventHandler(this.MouseTimer);
 			this.MouseCursor.Timer.Interval = 1000;
@@ -437,7 +437,7 @@ namespace ui
 			this.Game.Width = 640;
 			this.Game.Height = 400;
 			this.Game.Ratio = 1f;
-			this.Size(640, 400);
+			this.SizeToGameView(640, 400);
 			this.SaveFileManagerMenuItem.Visible = false;
 		}
 
@@ -550,7 +550,7 @@ namespace ui
 			this.SetGameViewSize(this.Game.Width, this.Game.Height);
 		}
 
-		private void Move(object sender, EventArgs e)
+		private void MainForm_Move(object sender, EventArgs e)
 		{
 			// The window's place is kept so that Window() can come back to it from full screen.
 			if (!this.IsFullScreen())
@@ -559,7 +559,7 @@ namespace ui
 			}
 		}
 
-		private void ClientSizeChanged(object sender, EventArgs e)
+		private void MainForm_ClientSizeChanged(object sender, EventArgs e)
 		{
 			if (this.MouseCursor.Capture)
 			{
@@ -568,15 +568,15 @@ namespace ui
 			}
 		}
 
-		private void Size(int Width, int Height)
+		private void SizeToGameView(int width, int height)
 
 		{
 			// The client height is the game height plus the menu, drive bar and status bar, so all
 			// three must be laid out before this runs. For example, 400 + 26 + 34 + 23 = 483 with
 			// the designer heights.
 			int num = this.DriveTool.Height + this.MainStatus.Height;
-			int num2 = this.MainMenu.Height + num + Height;
-			Size size2 = new Size(Width, num2);
+			int num2 = this.MainMenu.Height + num + height;
+			Size size2 = new Size(width, num2);
 			Size size3 = base.SizeFromClientSize(size2);
 			base.Size = size3;
 		}
@@ -650,7 +650,7 @@ namespace ui
 			}
 		}
 
-		private void KeyDown(object sender, KeyEventArgs e)
+		private void MainForm_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.Alt)
 			{
@@ -690,7 +690,7 @@ namespace ui
 			e.SuppressKeyPress = true;
 		}
 
-		private void MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
+		private void MainForm_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// With capture on, a move made while the virtual key 163 is held releases the capture.
 			// The comparison with the last position ignores events whose coordinates have not
@@ -749,7 +749,7 @@ namespace ui
 		/// A click on the form gives focus to the drive bar, so that key events reach a handler
 		/// that this class connects.
 		/// </summary>
-		private void MouseClick(object sender, EventArgs e)
+		private void MainForm_Click(object sender, EventArgs e)
 
 		{
 			bool focused = this.DriveTool.Focused;
@@ -763,17 +763,17 @@ namespace ui
 		/// Key events from the drive bar and lists move focus back to the drive bar, then go
 		/// through the same shortcut handling as the form.
 		/// </summary>
-		private void _KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void DriveTool_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
 			bool focused = this.DriveTool.Focused;
 			if (!focused)
 			{
 				this.DriveTool.Focus();
 			}
-			this.KeyDown(sender, e);
+			this.MainForm_KeyDown(sender, e);
 		}
 
-		private void _KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
+		private void DriveTool_KeyUp(object sender, System.Windows.Forms.KeyEventArgs e)
 
 		{
 		}
@@ -1308,7 +1308,7 @@ namespace ui
 			{
 				bounds[0] = client.Left;
 				// In a window the game area starts below the menu and drive bar and ends above the
-				// status bar, matching the heights that Size adds around the game.
+				// status bar, matching the heights that SizeToGameView adds around the game.
 				bounds[1] = client.Top + (this.DriveTool.Height + this.MainMenu.Height);
 				bounds[2] = client.Right;
 				bounds[3] = client.Bottom - this.MainStatus.Height;
@@ -1327,7 +1327,7 @@ namespace ui
 				// 1.25 asks for an 800x500 client area plus the bars. A zero width or height is
 				// rejected before this point, which keeps the divisions in GetGameViewRect from
 				// dividing by zero.
-				this.Size((int)((double)this.Game.Ratio * width), (int)((double)this.Game.Ratio * height));
+				this.SizeToGameView((int)((double)this.Game.Ratio * width), (int)((double)this.Game.Ratio * height));
 				return true;
 			}
 			return false;
