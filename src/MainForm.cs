@@ -77,18 +77,18 @@ namespace ui
 
 		public MainForm()
 
-		{	bool flag = false;
+		{	bool constructed = false;
 			// If construction throws, the form is disposed here, because the caller never receives
 			// an instance it could dispose.
 			try
 			{
 				this.InitializeComponent();
 				this.Init();
-				flag = true;
+				constructed = true;
 			}
 			finally
 			{
-				if (!flag)
+				if (!constructed)
 				{
 					base.Dispose(true);
 				}
@@ -97,10 +97,9 @@ namespace ui
 
 		private void DisposeComponents()
 		{
-			IContainer container = this.components;
-			if (container != null)
+			if (this.components != null)
 			{
-				container.Dispose();
+				this.components.Dispose();
 			}
 		}
 
@@ -400,8 +399,7 @@ namespace ui
 		private void Init()
 
 		{
-			ResourceManager resourceManager = new ResourceManager("ui.ui", Assembly.GetExecutingAssembly());
-			this.UIResources = resourceManager;
+			this.UIResources = new ResourceManager("ui.ui", Assembly.GetExecutingAssembly());
 			this.MainMenu.MenuActivate += new System.EventHandler(this.MainMenu_Active);
 			this.MainMenu.MenuDeactivate += new System.EventHandler(this.MainMenu_Deactive);
 			this.InitMouseMenu();
@@ -444,10 +442,9 @@ namespace ui
 		public void PressPrintScreenKey()
 
 		{
-			EnvConfigForm envConfigForm = this.Config;
-			if (envConfigForm != null)
+			if (this.Config != null)
 			{
-				envConfigForm.PressPrintScreenKey();
+				this.Config.PressPrintScreenKey();
 			}
 		}
 
@@ -475,14 +472,11 @@ namespace ui
 		{
 			base.TopMost = true;
 			base.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-			Point point = new Point(0, 0);
-			base.Location = point;
-			Size size = base.Size;
+			base.Location = new Point(0, 0);
 			// The window size is saved before the form is resized to the monitor, so that Window()
 			// can put it back.
-			this._Window.Size = size;
-			Size primaryMonitorSize = SystemInformation.PrimaryMonitorSize;
-			base.Size = primaryMonitorSize;
+			this._Window.Size = base.Size;
+			base.Size = SystemInformation.PrimaryMonitorSize;
 			this.MainMenu.Hide();
 			this.DriveTool.Hide();
 			this.MainStatus.Hide();
@@ -574,11 +568,7 @@ namespace ui
 			// The client height is the game height plus the menu, drive bar and status bar, so all
 			// three must be laid out before this runs. For example, 400 + 26 + 34 + 23 = 483 with
 			// the designer heights.
-			int num = this.DriveTool.Height + this.MainStatus.Height;
-			int num2 = this.MainMenu.Height + num + height;
-			Size size2 = new Size(width, num2);
-			Size size3 = base.SizeFromClientSize(size2);
-			base.Size = size3;
+			base.Size = base.SizeFromClientSize(new Size(width, this.MainMenu.Height + this.DriveTool.Height + this.MainStatus.Height + height));
 		}
 
 		private void ShowMouseCursor()
@@ -752,8 +742,7 @@ namespace ui
 		private void MainForm_Click(object sender, EventArgs e)
 
 		{
-			bool focused = this.DriveTool.Focused;
-			if (!focused)
+			if (!this.DriveTool.Focused)
 			{
 				this.DriveTool.Focus();
 			}
@@ -765,8 +754,7 @@ namespace ui
 		/// </summary>
 		private void DriveTool_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
 		{
-			bool focused = this.DriveTool.Focused;
-			if (!focused)
+			if (!this.DriveTool.Focused)
 			{
 				this.DriveTool.Focus();
 			}
@@ -923,30 +911,26 @@ namespace ui
 
 		public void HideQuickMenu()
 		{
-			ToolStripMenuItem quickSaveMenuItem = this.QuickSaveMenuItem;
-			if (quickSaveMenuItem != null)
+			if (this.QuickSaveMenuItem != null)
 			{
-				quickSaveMenuItem.Visible = false;
+				this.QuickSaveMenuItem.Visible = false;
 			}
-			ToolStripMenuItem quickLoadMenuItem = this.QuickLoadMenuItem;
-			if (quickLoadMenuItem != null)
+			if (this.QuickLoadMenuItem != null)
 			{
-				quickLoadMenuItem.Visible = false;
+				this.QuickLoadMenuItem.Visible = false;
 			}
 		}
 
 		public void EnableQuickMenu([MarshalAs(UnmanagedType.U1)] bool enable)
 
 		{
-			ToolStripMenuItem quickSaveMenuItem = this.QuickSaveMenuItem;
-			if (quickSaveMenuItem != null)
+			if (this.QuickSaveMenuItem != null)
 			{
-				quickSaveMenuItem.Enabled = enable;
+				this.QuickSaveMenuItem.Enabled = enable;
 			}
-			ToolStripMenuItem quickLoadMenuItem = this.QuickLoadMenuItem;
-			if (quickLoadMenuItem != null)
+			if (this.QuickLoadMenuItem != null)
 			{
-				quickLoadMenuItem.Enabled = enable;
+				this.QuickLoadMenuItem.Enabled = enable;
 			}
 		}
 
@@ -964,44 +948,35 @@ namespace ui
 		private void InitQuickMenu()
 
 		{
-			ToolStripItemCollection dropDownItems = this.QuickSaveMenuItem.DropDownItems;
-			int num = 0;
-			int num2;
+			ToolStripItemCollection saveItems = this.QuickSaveMenuItem.DropDownItems;
+			int saveIndex = 0;
+			int saveSlot;
 			// Builds slots 1 to 10. Each Click handler is attached by the index of the item just
 			// added, which holds only while the drop-down starts empty.
 			do
 			{
-				num2 = num + 1;
-				dropDownItems.Add(this.CreateQuickMenu(num2));
-				dropDownItems[num].Click += new System.EventHandler(this.QuickSaveMenuItem_Click);
-				num = num2;
+				saveSlot = saveIndex + 1;
+				saveItems.Add(this.CreateQuickMenu(saveSlot));
+				saveItems[saveIndex].Click += new System.EventHandler(this.QuickSaveMenuItem_Click);
+				saveIndex = saveSlot;
 			}
-			while (num < 10);
-			ToolStripItemCollection dropDownItems2 = this.QuickLoadMenuItem.DropDownItems;
-			int num3 = 0;
-			int num4;
+			while (saveIndex < 10);
+			ToolStripItemCollection loadItems = this.QuickLoadMenuItem.DropDownItems;
+			int loadIndex = 0;
+			int loadSlot;
 			do
 			{
-				num4 = num3 + 1;
-				dropDownItems2.Add(this.CreateQuickMenu(num4));
-				dropDownItems2[num3].Click += new System.EventHandler(this.QuickLoadMenuItem_Click);
+				loadSlot = loadIndex + 1;
+				loadItems.Add(this.CreateQuickMenu(loadSlot));
+				loadItems[loadIndex].Click += new System.EventHandler(this.QuickLoadMenuItem_Click);
 				// Load slots start disabled until something enables each one separately.
-				dropDownItems2[num3].Enabled = false;
-				num3 = num4;
+				loadItems[loadIndex].Enabled = false;
+				loadIndex = loadSlot;
 			}
-			while (num3 < 10);
-			byte flag;
+			while (loadIndex < 10);
 			// The quick menus are enabled only when quick save is not hidden and quick save is
 			// turned on in the config.
-			if (!UI.Config.HideQuickSave() && UI.Config.QuickSave())
-			{
-				flag = 1;
-			}
-			else
-			{
-				flag = 0;
-			}
-			this.EnableQuickMenu(flag != 0);
+			this.EnableQuickMenu(!UI.Config.HideQuickSave() && UI.Config.QuickSave());
 		}
 
 		/// <summary>
@@ -1028,10 +1003,9 @@ namespace ui
 
 		public void EnableMouseMenu([MarshalAs(UnmanagedType.U1)] bool enable)
 		{
-			ToolStripMenuItem mouseMenuItem = this.MouseMenuItem;
-			if (mouseMenuItem != null)
+			if (this.MouseMenuItem != null)
 			{
-				mouseMenuItem.Visible = enable;
+				this.MouseMenuItem.Visible = enable;
 				this.MouseMenuItem.Enabled = enable;
 			}
 		}
@@ -1399,10 +1373,9 @@ namespace ui
 
 		{
 			UI.Main = null;
-			IntPtr intPtr = base.Handle;
 			// Posts message 18 to the form's own handle after closing, and clears UI.Main so that
 			// other code no longer reaches this form.
-			Module1.PostMessageA((HWND__*)intPtr.ToPointer(), 18u, 0u, 0);
+			Module1.PostMessageA((HWND__*)base.Handle.ToPointer(), 18u, 0u, 0);
 		}
 
 		private void MainForm_Closing(object sender, CancelEventArgs e)
