@@ -682,10 +682,10 @@ namespace ui
 
 		private void MainForm_MouseMove(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
-			// With capture on, a move made while the virtual key 163 is held releases the capture.
+			// With capture on, a move made while the right Ctrl key is held releases the capture.
 			// The comparison with the last position ignores events whose coordinates have not
 			// changed.
-			if (this.MouseCursor.Capture && (e.X != this.MouseCursor.Position.X || e.Y != this.MouseCursor.Position.Y) && Module1.GetKeyState(163) < 0)
+			if (this.MouseCursor.Capture && (e.X != this.MouseCursor.Position.X || e.Y != this.MouseCursor.Position.Y) && Module1.GetKeyState((int)Keys.RControlKey) < 0)
 			{
 				this.MouseMenuItem_Click(this, null);
 			}

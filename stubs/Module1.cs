@@ -42,12 +42,12 @@ namespace ui
 		}
 
 		/// <summary>
-		/// Negative while the key is held. Only 163, the right Ctrl key, is asked for; Mono cannot
-		/// tell the right Ctrl key from the left one.
+		/// Negative while the key is held. Only the right Ctrl key is asked for; Mono cannot tell it
+		/// from the left one.
 		/// </summary>
 		public static short GetKeyState(int nVirtKey)
 		{
-			if (nVirtKey == 163 && (Control.ModifierKeys & Keys.Control) != Keys.None)
+			if (nVirtKey == (int)Keys.RControlKey && (Control.ModifierKeys & Keys.Control) != Keys.None)
 			{
 				return -128;
 			}
